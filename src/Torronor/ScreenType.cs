@@ -1,0 +1,6 @@
+namespace Torronor {
+    public enum ScreenType {
+        Landscape,
+        Portrait
+    }
+}
