@@ -86,6 +86,7 @@ public class WaitForSeconds {
 }
 
 public class WWW {
+    static readonly System.Net.Http.HttpClient http = new();
     readonly string url;
     public byte[] bytes;
     public string text, error;
@@ -93,7 +94,7 @@ public class WWW {
     public WWW(string url) {
         this.url = url;
         try {
-            bytes = new System.Net.WebClient().DownloadData(url); // file:// and http(s)
+            bytes = url.StartsWith("file:") ? System.IO.File.ReadAllBytes(new Uri(url).LocalPath) : http.GetByteArrayAsync(url).Result;
             text = System.Text.Encoding.UTF8.GetString(bytes);
         } catch (Exception e) {
             error = e.GetBaseException().Message;
