@@ -22,6 +22,7 @@ public class Object {
         }
         obj.destroyed = true;
         Engine.objects.Remove(obj);
+        Engine.routines.RemoveAll(r => r.owner == null);
     }
 
     public static T FindObjectOfType<T>() where T : Object => Engine.objects.SelectMany(o => o.components).OfType<T>().FirstOrDefault();
@@ -152,7 +153,7 @@ public class AndroidJavaClass : AndroidJavaObject {
     }
 }
 
-// Not Unity's: the host calls Update a frame; it starts new components, then steps the routines that are due.
+// Not Unity's: the host calls Update a frame; it starts new components, then steps due routines.
 public static class Engine {
     internal class Routine { public MonoBehaviour owner; public string name; public IEnumerator body; public float wake; }
 
@@ -170,7 +171,7 @@ public static class Engine {
             if (c != null) Call(c, "Start");
         }
         foreach (var r in due) {
-            if (time >= r.wake && routines.Contains(r) && r.owner != null) Step(r);
+            if (time >= r.wake && routines.Contains(r)) Step(r);
         }
     }
 
