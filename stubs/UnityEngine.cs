@@ -114,14 +114,8 @@ public class Shader : Object {
 }
 
 public static class Application {
-    public static string loadedLevelName;
-
     public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-
-    public static void LoadLevel(string name) {
-        loadedLevelName = name;
-        Debug.Log("LoadLevel " + name);
-    }
+    public static void LoadLevel(string name) => Debug.Log("LoadLevel " + name);
 
     public static void Quit() => Engine.objects.ToList().ForEach(Object.Destroy);
 }
