@@ -41,10 +41,11 @@ public class JobTests : IDisposable {
     }
 
     [Theory]
-    [InlineData(0, "none", "banner1 banner2 banner1 banner2 banner1", 2, "g1")]
-    [InlineData(1, "none", "banner2 banner1 banner2 banner1 banner2", 2, "g2")]
-    [InlineData(0, "banner1", "", 5, "g1")]
-    public void BannerRotatesFromStoredIndexRetriesFailuresAndOpensOnClick(int id, string broken, string shown, int downloads, string opened) {
+    [InlineData(0, 2, "none", "banner1 banner2 banner1 banner2 banner1", 2, "g1")]
+    [InlineData(1, 0, "none", "banner2 banner1 banner2 banner1 banner2", 2, "g2")]
+    [InlineData(0, 0, "banner1", "", 5, "g1")]
+    public void BannerRotatesFromStoredIndexRetriesFailuresAndOpensOnClick(int id, int stored, string broken, string shown, int downloads, string opened) {
+        PlayerPrefs.SetInt("ad_index" + id, stored);
         ads.allGameUrl = Served(games.Replace(broken, "missing"));
         var banner = Scene.Banner(id);
         Scene.Frames(20);

@@ -41,7 +41,7 @@ namespace Torronor {
             WWW www = new WWW(url);
             yield return www;
             Shader unlit = Shader.Find("Unlit/Transparent Colored");
-            if(unlit!=null) {
+            if(unlit!=null && www.error==null) {
                 icon.mainTexture = www.texture;
             }
         }

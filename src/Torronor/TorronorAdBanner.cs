@@ -16,13 +16,13 @@ namespace Torronor {
         }
 
         /// <summary>
-        /// Polls every 0.5 seconds until the banner list exists, then shows one ad and starts
+        /// Polls every 0.5 seconds until there is a banner, then shows one ad and starts
         /// rotating.
         /// </summary>
         IEnumerator CheckHasData() {
             while(true) {
                 yield return new WaitForSeconds(0.5f);
-                if(Singleton<TorronorCrossAdManager>.Instance.GameBanners!=null) {
+                if(Singleton<TorronorCrossAdManager>.Instance.GameBanners?.Count>0) {
                     // Advancing the stored index id times offsets banners with different ids onto
                     // different games.
                     if(id>0) {
@@ -46,7 +46,8 @@ namespace Torronor {
         }
 
         void RunAd() {
-            game = Singleton<TorronorCrossAdManager>.Instance.GameBanners[GetIndexAd()];
+            int index = GetIndexAd();
+            game = Singleton<TorronorCrossAdManager>.Instance.GameBanners[index];
             if(game.bannerTexture2D!=null) {
                 image.mainTexture = game.bannerTexture2D;
                 // The index advances only once a texture is shown, so a failed download retries
@@ -55,7 +56,7 @@ namespace Torronor {
             }
             else {
                 StartCoroutine(DownloadTexture.Download(game.bannerImageUrl, callback => {
-                    if(callback!=null) {
+                    if(callback!=null && index==GetIndexAd()) {
                         image.mainTexture = callback;
                         game.bannerTexture2D = callback;
                         UpdateIndex();
@@ -73,7 +74,7 @@ namespace Torronor {
         /// banners 2 becomes 0.
         /// </summary>
         public void UpdateIndex() {
-            int indexAd = PlayerPrefs.GetInt("ad_index" + id) + 1;
+            int indexAd = GetIndexAd() + 1;
             if(indexAd>=Singleton<TorronorCrossAdManager>.Instance.GameBanners.Count) {
                 indexAd=0;
             }
@@ -81,7 +82,7 @@ namespace Torronor {
         }
 
         public int GetIndexAd() {
-            return PlayerPrefs.GetInt("ad_index" + id);
+            return PlayerPrefs.GetInt("ad_index" + id) % Singleton<TorronorCrossAdManager>.Instance.GameBanners.Count;
         }
     }
 }
