@@ -13,7 +13,7 @@ GameObject.Find("Item(Clone)").SendMessage("OnClick");
 screen.OnClickBack();
 Scene.Referrer(args[2]);
 analytics.ReportCompainEvent();
-SingletonGame<FBManager>.Instance.InviteFriend();
+FBManager.Instance.InviteFriend();
 Application.Quit();
 
 // What the game's scenes hold, with their Inspector fields set.

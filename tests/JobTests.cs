@@ -11,8 +11,8 @@ public class JobTests : IDisposable {
     static readonly string games = File.ReadAllText(new Uri(server + "games.json").LocalPath).Replace("http://127.0.0.1:8000/", server);
     readonly StringWriter log = new();
     readonly GoogleAnalyticManager analytics = Scene.Services(server + "setting.json", Served(games));
-    readonly TorronorCrossAdManager ads = Singleton<TorronorCrossAdManager>.Instance;
-    readonly FBManager facebook = SingletonGame<FBManager>.Instance;
+    readonly TorronorCrossAdManager ads = TorronorCrossAdManager.Instance;
+    readonly FBManager facebook = FBManager.Instance;
 
     public JobTests() => Console.SetOut(log);
 

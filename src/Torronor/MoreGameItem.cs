@@ -8,7 +8,7 @@ namespace Torronor {
 
         void OnClick() {
             Application.OpenURL(url);
-            SingletonGame<GoogleAnalyticManager>.Instance.ReportEvent(EventCategory.MoreGame, adId);
+            GoogleAnalyticManager.Instance.ReportEvent(EventCategory.MoreGame, adId);
         }
     }
 }

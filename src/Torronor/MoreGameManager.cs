@@ -16,10 +16,10 @@ namespace Torronor {
         public void LoadMoreGame() {
             // Only games flagged isMoregame are listed, and the banner ad is hidden while this
             // screen is open.
-            var list = Singleton<TorronorCrossAdManager>.Instance.GameList.Where(d => { return d.adTorronorConfig.isMoregame; }).ToList();
+            var list = TorronorCrossAdManager.Instance.GameList.Where(d => { return d.adTorronorConfig.isMoregame; }).ToList();
             ShowMoreGame(list);
 
-            SingletonGame<AdmobManager>.Instance.HideBanner();
+            AdmobManager.Instance.HideBanner();
         }
 
         public void ShowMoreGame(List<GameData.Game> list) {
@@ -47,7 +47,7 @@ namespace Torronor {
         }
         public void OnClickBack() {
             // Returns to the scene stored in mScene.
-            Application.LoadLevel(Singleton<TorronorCrossAdManager>.Instance.mScene);
+            Application.LoadLevel(TorronorCrossAdManager.Instance.mScene);
         }
     }
 }

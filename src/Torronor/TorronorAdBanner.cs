@@ -22,7 +22,7 @@ namespace Torronor {
         IEnumerator CheckHasData() {
             while(true) {
                 yield return new WaitForSeconds(0.5f);
-                if(Singleton<TorronorCrossAdManager>.Instance.GameBanners?.Count>0) {
+                if(TorronorCrossAdManager.Instance.GameBanners?.Count>0) {
                     // Advancing the stored index id times offsets banners with different ids onto
                     // different games.
                     if(id>0) {
@@ -40,14 +40,14 @@ namespace Torronor {
         IEnumerator StartLoadAd() {
             while(true) {
                 // Wait length is timeChange, read again before each switch.
-                yield return new WaitForSeconds(Singleton<TorronorCrossAdManager>.Instance.AdTorronorSetting.timeChange);
+                yield return new WaitForSeconds(TorronorCrossAdManager.Instance.AdTorronorSetting.timeChange);
                 RunAd();
             }
         }
 
         void RunAd() {
             int index = GetIndexAd();
-            game = Singleton<TorronorCrossAdManager>.Instance.GameBanners[index];
+            game = TorronorCrossAdManager.Instance.GameBanners[index];
             if(game.bannerTexture2D!=null) {
                 image.mainTexture = game.bannerTexture2D;
                 // The index advances only once a texture is shown, so a failed download retries
@@ -75,14 +75,14 @@ namespace Torronor {
         /// </summary>
         public void UpdateIndex() {
             int indexAd = GetIndexAd() + 1;
-            if(indexAd>=Singleton<TorronorCrossAdManager>.Instance.GameBanners.Count) {
+            if(indexAd>=TorronorCrossAdManager.Instance.GameBanners.Count) {
                 indexAd=0;
             }
             PlayerPrefs.SetInt("ad_index" + id, indexAd);
         }
 
         public int GetIndexAd() {
-            return PlayerPrefs.GetInt("ad_index" + id) % Singleton<TorronorCrossAdManager>.Instance.GameBanners.Count;
+            return PlayerPrefs.GetInt("ad_index" + id) % TorronorCrossAdManager.Instance.GameBanners.Count;
         }
     }
 }
