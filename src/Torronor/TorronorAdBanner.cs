@@ -55,10 +55,10 @@ namespace Torronor {
                 UpdateIndex();
             }
             else {
-                StartCoroutine(DownloadTexture.Download(game.bannerImageUrl, callback => {
-                    if(callback!=null && index==GetIndexAd()) {
-                        image.mainTexture = callback;
-                        game.bannerTexture2D = callback;
+                StartCoroutine(DownloadTexture.Download(game.bannerImageUrl, texture => {
+                    if(texture!=null && index==GetIndexAd()) {
+                        image.mainTexture = texture;
+                        game.bannerTexture2D = texture;
                         UpdateIndex();
                     }
                 }));
