@@ -27,9 +27,7 @@ public class GoogleAnalyticManager : SingletonGame<GoogleAnalyticManager> {
         AndroidJavaObject unityActivity = unityClass.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaClass jc = new AndroidJavaClass("com.analytic.support.InstallReferrerAttracker"); // Call the class
 
-        string data = jc.CallStatic<string>("getCampainData", new object[1] {
-            unityActivity
-        });
+        string data = jc.CallStatic<string>("getCampainData", unityActivity);
         // The data is parsed as query pairs, e.g. "utm_source=a&utm_campaign=b" logs category "b"
         // with the whole string as action.
         if(!data.Contains("NoCampaignFound")) {
