@@ -72,7 +72,7 @@ public class JobTests : IDisposable {
         Assert.Equal("OpenURL https://example.com/g1", Lines("OpenURL").Single());
         Assert.Equal("GA LogEvent MoreGame|g1||0", Lines("GA LogEvent").Single());
         screen.OnClickBack();
-        Assert.Single(Lines("LoadLevel Home"));
+        Assert.Equal("LoadLevel Home", Lines("LoadLevel").Single());
     }
 
     [Theory]
